@@ -10,6 +10,14 @@ namespace F3101Seti.Tests
     /// </summary>
     public static class Portal
     {
+        static Portal()
+        {
+            // Mono's System.Web, outside the default AppDomain (xunit's test domain), swaps the
+            // configuration system the first time it looks for its encoder, and the program's
+            // appSettings are lost. Giving it the encoder first keeps them.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
+        }
+
         public static int PuertoLibre()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);

@@ -1,4 +1,5 @@
 using System;
+using ConfigReader = System.Configuration;
 
 namespace F3101SetiForm
 {
@@ -397,11 +398,11 @@ namespace F3101SetiForm
             }
         }
 
-        public static int getKeepAlive
+        public static bool getKeepAlive
         {
             get
             {
-                return Convert.ToInt32(ConfigReader.ConfigurationSettings.AppSettings["getKeepAlive"]);
+                return Convert.ToBoolean(ConfigReader.ConfigurationSettings.AppSettings["getKeepAlive"]);
             }
         }
 

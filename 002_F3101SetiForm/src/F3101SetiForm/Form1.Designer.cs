@@ -601,6 +601,7 @@ namespace F3101SetiForm
         private bool m_IsLoged = false;
         private int TryRefreshLogin = 0;
         private int _rowindex = -1;
+        private bool bSalir = false;
 
 
         public Form1()
@@ -610,8 +611,11 @@ namespace F3101SetiForm
 
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
-            e.Cancel = true;
-            MinimizeInTray();
+            if (!bSalir)
+            {
+                e.Cancel = true;
+                MinimizeInTray();
+            }
 
             base.OnClosing(e);
         }
@@ -1279,6 +1283,7 @@ namespace F3101SetiForm
 
         private void mnuAdminSalir_Click(object sender, EventArgs e)
         {
+            bSalir = true;
             Application.Exit();
         }
 

@@ -7,6 +7,10 @@ namespace F3101SetiForm
     /// </summary>
     public class ItemFamilia
     {
+        public ItemFamilia()
+        {
+        }
+
         /// <summary>
         /// idItemFamilia is exposed through IdF3101, not through a property of its own name.
         /// </summary>
@@ -37,6 +41,7 @@ namespace F3101SetiForm
         protected int m_Segundos;
         protected int m_Intentos;
         protected string m_Familia;
+        protected int m_EsFinal;
         
 
         /// <summary>
@@ -50,6 +55,7 @@ namespace F3101SetiForm
             {
                 return m_Id;
             }
+            set { m_Id = value; }
         }
         /// <summary>
         /// Full path of the file to upload. The receipt is saved next to it as
@@ -58,6 +64,7 @@ namespace F3101SetiForm
         public string FullPath
         {
             get { return m_Path; }
+            set { m_Path = value; }
         }
         public int Estado
         {
@@ -86,6 +93,13 @@ namespace F3101SetiForm
         public string Familia
         {
             get { return m_Familia; }
+            set { m_Familia = value; }
+        }
+
+        public int EsFinal
+        {
+            get { return m_EsFinal; }
+            set { m_EsFinal = value; }
         }
     }
 }

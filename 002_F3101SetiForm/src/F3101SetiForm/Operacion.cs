@@ -8,6 +8,11 @@ namespace F3101SetiForm
     /// </summary>
     public class Operacion 
     {    
+        public Operacion()
+        {
+            m_Familia = new List<ItemFamilia>();
+        }
+
         /// <summary>
         /// The family list is stored by reference. The caller keeps sharing it, and later changes
         /// through either reference are seen by both.
@@ -54,6 +59,13 @@ namespace F3101SetiForm
         public Int32 IdOperacion
         {
             get { return m_IdOperacion; }
+            set { m_IdOperacion = value; }
+        }
+
+        public string Raiz
+        {
+            get { return m_Raiz; }
+            set { m_Raiz = value; }
         }
 
         public int TipoDocumentacion
@@ -87,6 +99,11 @@ namespace F3101SetiForm
             m_Familia = f;
         }
 
+        public void add(ItemFamilia item)
+        {
+            m_Familia.Add(item);
+        }
+
         protected int m_TipoDocumentacion;
         protected int m_IdTipoDocumentacion;
         protected Int32 m_IdOperacion;
@@ -97,5 +114,6 @@ namespace F3101SetiForm
         protected int m_Estado;
         protected List<ItemFamilia> m_Familia;
         protected string m_cuit;
+        protected string m_Raiz;
     }
 }

@@ -6,7 +6,7 @@ using log4net.Config;
 using log4net.Core;
 
 
-namespace F3101SetiUploadDll
+namespace F3101SetiForm
 {
     /// <summary>
     /// Central access to log4net for this assembly.

@@ -1,6 +1,6 @@
 using System;
 
-namespace F3101SetiUploadDll
+namespace F3101SetiForm
 {
     /// <summary>
     /// One family row as read for the grids. Only Estado can be changed after construction; all
@@ -8,6 +8,10 @@ namespace F3101SetiUploadDll
     /// </summary>
     public class F3101
     {
+        public F3101()
+        {
+        }
+
         /// <summary>
         /// Parameters map to fields by position, and several have similar names, so callers must
         /// keep the order. Strings are stored as passed, including null.
@@ -25,7 +29,7 @@ namespace F3101SetiUploadDll
             m_Intentos = reintentos;
             m_Familia = familia;
             m_DescError = descErr;
-            m_CodError = codErr;
+            m_CodError = Convert.ToInt32(codErr);
             m_NroTicketAdicional = nroTicketAdicional;
             // The nroDocumentacio argument fills both NroDocumentacioPresentado and
             // NroDocumentacion.
@@ -50,7 +54,7 @@ namespace F3101SetiUploadDll
         protected int m_Intentos;
         protected string m_Familia;
         protected string m_DescError;
-        protected string m_CodError;
+        protected int m_CodError;
         protected string m_NroTicketAdicional;
         protected string m_NroDocumentacioPresentado;
         protected string m_NroTicketEntrega;
@@ -62,6 +66,8 @@ namespace F3101SetiUploadDll
         
 
         protected string m_Ticket;
+        protected int m_EsFinal;
+        protected Int32 m_IdFamilias;
 
         public Int32 Id
         {
@@ -69,10 +75,29 @@ namespace F3101SetiUploadDll
             {
                 return m_Id;
             }
+            set { m_Id = value; }
         }
         public string Path
         {
             get { return m_Path; }
+        }
+        /// <summary>
+        /// Path of the family's file; the same value as Path.
+        /// </summary>
+        public string FullPath
+        {
+            get { return m_Path; }
+            set { m_Path = value; }
+        }
+        public int EsFinal
+        {
+            get { return m_EsFinal; }
+            set { m_EsFinal = value; }
+        }
+        public Int32 IdFamilias
+        {
+            get { return m_IdFamilias; }
+            set { m_IdFamilias = value; }
         }
         /// <summary>
         /// The form maps this code to an icon: 0, 5, 7, 8, 10 and 15 have their own images, and any
@@ -94,14 +119,17 @@ namespace F3101SetiUploadDll
         public Int32 IdF3101
         {
             get { return m_IdF3101; }
+            set { m_IdF3101 = value; }
         }
         public string NroOperacion
         {
             get { return m_NroOperacion; }
+            set { m_NroOperacion = value; }
         }
         public string Familia
         {
             get { return m_Familia; }
+            set { m_Familia = value; }
         }
         /// <summary>
         /// Path of the downloaded receipt file. For state 15 the form opens it with the shell if
@@ -110,18 +138,29 @@ namespace F3101SetiUploadDll
         public string Ticket
         {
             get { return m_Ticket; }
+            set { m_Ticket = value; }
         }
         public string DescError
         {
             get { return m_DescError; }
+            set { m_DescError = value; }
         }
-        public string CodError
+        public int CodError
         {
             get { return m_CodError; }
+            set { m_CodError = value; }
         }
         public string NroTicketAdicional
         {
             get { return m_NroTicketAdicional; }
+        }
+        /// <summary>
+        /// The operation's NroTicketEntregaAdicional column; the same value as NroTicketAdicional.
+        /// </summary>
+        public string NroTicketEntregaAdicional
+        {
+            get { return m_NroTicketAdicional; }
+            set { m_NroTicketAdicional = value; }
         }
         public string NroTicketEntrega
         {
@@ -134,6 +173,7 @@ namespace F3101SetiUploadDll
         public string TipoDocumentacion
         {
             get { return m_TipoDocumentacion; }
+            set { m_TipoDocumentacion = value; }
         }
         public string NroDocumentacion
         {

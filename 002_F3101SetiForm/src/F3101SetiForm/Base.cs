@@ -3,7 +3,7 @@ using MyOleDB;
 using System.Data.SqlClient;
 using System.Data.Common;
 
-namespace F3101SetiUploadDll
+namespace F3101SetiForm
 {
     public class Base 
     {
@@ -36,6 +36,35 @@ namespace F3101SetiUploadDll
             dbCommand.CommandText = str;
 
             return dbCommand;
+        }
+
+        /// <summary>
+        /// Comando con el sql dado sobre la conexion que recibe, del motor de esa conexion.
+        /// </summary>
+        public static DbCommand getCommand(string sql, DbConnection connection)
+        {
+            DbCommand dbCommand = connection.CreateCommand();
+            dbCommand.CommandText = sql;
+            return dbCommand;
+        }
+
+        /// <summary>
+        /// Comando vacio del motor configurado; el llamador le asigna la conexion y el sql.
+        /// </summary>
+        public static DbCommand getNewCommand()
+        {
+            if (Configuracion.WorkSqlServer)
+                return new SqlCommand();
+            else
+                return getConexionAccess().CreateCommand();
+        }
+
+        public static DbParameter getParameter(string name, object value)
+        {
+            DbParameter parameter = getNewCommand().CreateParameter();
+            parameter.ParameterName = name;
+            parameter.Value = value;
+            return parameter;
         }
 
         public static DbConnection getConexionSqlServer()
