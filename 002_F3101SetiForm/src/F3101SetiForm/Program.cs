@@ -8,7 +8,11 @@ namespace F3101SetiForm
         [STAThread]
         static void Main()
         {
-            Application.Run(new Form1());
+            Form1 form = new Form1();
+            // Form1 leaves the taskbar (MinimizeInTray) while it loads. Under Mono that change
+            // recreates the window and raises Load a second time, so the window starts out of it.
+            form.ShowInTaskbar = false;
+            Application.Run(form);
         }
     }
 }
