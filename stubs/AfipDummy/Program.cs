@@ -1,7 +1,9 @@
 // STAND-IN: a small replacement for the customs portal, not the portal. It answers, on 127.0.0.1
 // only, the pages that the library's dummy mode (DoAfipDummy, dummylocal) asks for, in the shapes
 // that HttpUploadFile and F3101Parse read, and keeps its state in memory: sessions by cookie, the
-// token and sign issued to each, and the declarations presented. Restarting it drops every session.
+// tokens issued to each, and the declarations presented, keyed by the file's content. The login
+// sign is one value computed from the CUIT and clave, the same in every session and after a
+// restart. Restarting it drops every session.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,7 +88,7 @@ namespace AfipDummy
     public class Servidor
     {
         private readonly TcpListener listener;
-        private readonly string cuit, clave;
+        private readonly string cuit, clave, sign;
         private readonly Dictionary<string, Sesion> sesiones = new Dictionary<string, Sesion>();
         private readonly Dictionary<string, Declaracion> declaraciones = new Dictionary<string, Declaracion>();
         private readonly Random random = new Random();
@@ -96,6 +98,8 @@ namespace AfipDummy
         {
             this.cuit = cuit;
             this.clave = clave;
+            using (var sha = System.Security.Cryptography.SHA1.Create())
+                sign = BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(cuit + ":" + clave))).Replace("-", "").ToLower();
             listener = new TcpListener(IPAddress.Loopback, puerto);
         }
 
@@ -173,12 +177,12 @@ namespace AfipDummy
             switch (pagina)
             {
                 case "/afip/login.asp":
-                    // Cada carga del login abre una sesion nueva con su sign; el login correcto la
-                    // habilita y le da un token nuevo. El sign se mantiene en toda la sesion.
+                    // Cada carga del login abre una sesion nueva; el login correcto la habilita y le
+                    // da un token nuevo. El sign es el mismo en todas las sesiones.
                     if (cuerpo.Length == 0 || sesion == null)
                     {
                         string id = Nuevo();
-                        sesion = new Sesion { Token = Nuevo(), Sign = Nuevo() };
+                        sesion = new Sesion { Token = Nuevo(), Sign = sign };
                         sesiones[id] = sesion;
                         resp.Cookie = "ASPSESSIONID=" + id + "; path=/";
                     }
@@ -226,16 +230,16 @@ namespace AfipDummy
                     string primeraLinea = contenido.Split('\n')[0];
                     if (primeraLinea.ToUpper().IndexOf("PDF") < 0)
                         Html(resp, "<div id=\"divError\">Error adjuntos  con extensi&oacute;n no permitida para el formulario.</div>");
-                    else if (declaraciones.ContainsKey(nombre))
+                    else if (declaraciones.ContainsKey(contenido))
                     {
-                        sesion.YaPresentada = declaraciones[nombre];
+                        sesion.YaPresentada = declaraciones[contenido];
                         Html(resp, "<table><tr><td class=\"fuenteAdvertenciaConfirmacion\">La DJ seleccionada ya ha sido presentada con el numero " +
                             sesion.YaPresentada.Numero + "</td></tr></table>");
                     }
                     else
                     {
                         sesion.Ultima = new Declaracion { Numero = declaraciones.Count + 1, Archivo = nombre };
-                        declaraciones[nombre] = sesion.Ultima;
+                        declaraciones[contenido] = sesion.Ultima;
                         Html(resp, "<p>Presentaci&oacute;n de Declaraciones Juradas Aduaneras: " + nombre + " recibido.</p>");
                     }
                     break;

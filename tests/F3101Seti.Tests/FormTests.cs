@@ -40,6 +40,10 @@ namespace F3101Seti.Tests
                 Assert.Equal(new[] { "Error en el login - Codigo: 2: Usuario o Password incorrecto" }, p.Mensajes);
                 Assert.Equal("Usuario o Password incorrecto", Escalar("SELECT Descripcion FROM LogError WHERE Codigo = 2 AND IdFamilia = -1"));
                 Assert.False(p.Activo("timerUploadF3101"));
+
+                p.Login(PortalTests.Cuit, PortalTests.Clave);
+                p.Llamar("mnuAdminLogin_Click");
+                Assert.True(p.Activo("timerUploadF3101") && p.Activo("timerSendNop") && p.Activo("timerRefreshGrid"));
             }
         }
 
@@ -49,6 +53,8 @@ namespace F3101Seti.Tests
             using (Programa p = new Programa())
             {
                 int[] ids = Db.Operacion("OP1", 0, 0, p.Pdf("OFICIALIZACION.pdf"), p.Pdf("F3001.pdf"));
+                string otroDir = Portal.DirTemporal();
+                Db.Operacion("OP2", 0, 0, Portal.CrearPdf(otroDir, "OFICIALIZACION.pdf"));
                 p.Llamar("mnuAdminUpload_Click");
 
                 foreach (string nombre in new[] { "OFICIALIZACION", "F3001" })
@@ -57,6 +63,8 @@ namespace F3101Seti.Tests
                 Assert.Equal(15, Db.EstadoFamilia(ids[1]));
                 Assert.Equal(15, Db.EstadoOperacion(ids[1]));
                 Assert.EndsWith("F3001.ticket.pdf", (string)Escalar("SELECT Ticket FROM FamiliasXF3101 WHERE Id = @p0", ids[1]));
+                Assert.Contains("DJ Nro 1 - OFICIALIZACION.pdf", File.ReadAllText(Path.Combine(p.Dir, "OFICIALIZACION.ticket.pdf")));
+                Assert.Contains("DJ Nro 3 - OFICIALIZACION.pdf", File.ReadAllText(Path.Combine(otroDir, "OFICIALIZACION.ticket.pdf")));
                 Assert.Empty(p.Mensajes);
             }
         }
@@ -66,10 +74,12 @@ namespace F3101Seti.Tests
         {
             using (Programa p = new Programa())
             {
-                Db.Operacion("OP1", 0, 0, p.Pdf("F3001.pdf"));
+                string f3001 = p.Pdf("F3001.pdf");
+                Db.Operacion("OP1", 0, 0, f3001);
                 int[] falta = Db.Operacion("OP2", 0, 0, Path.Combine(p.Dir, "noexiste.pdf"));
                 string otroDir = Portal.DirTemporal();
-                int[] repetido = Db.Operacion("OP3", 0, 0, Portal.CrearPdf(otroDir, "F3001.pdf"));
+                File.Copy(f3001, Path.Combine(otroDir, "F3001.pdf"));
+                int[] repetido = Db.Operacion("OP3", 0, 0, Path.Combine(otroDir, "F3001.pdf"));
                 string txt = Path.Combine(p.Dir, "F3005.pdf");
                 File.WriteAllText(txt, "texto plano\n");
                 int[] rechazado = Db.Operacion("OP4", 0, 0, txt);
@@ -80,7 +90,7 @@ namespace F3101Seti.Tests
                 Assert.Equal(5, Db.EstadoOperacion(falta[0]));
                 Assert.Equal(11L, Escalar("SELECT Codigo FROM LogError WHERE IdFamilia = @p0", falta[0]));
                 Assert.Equal(15, Db.EstadoFamilia(repetido[0]));
-                Assert.True(HelperString.isFilePdf(Path.Combine(otroDir, "F3001.ticket.pdf")));
+                Assert.Contains("DJ Nro 1 - F3001.pdf", File.ReadAllText(Path.Combine(otroDir, "F3001.ticket.pdf")));
                 Assert.Equal(7, Db.EstadoFamilia(rechazado[0]));
                 Assert.Equal(7, Db.EstadoOperacion(rechazado[0]));
                 Assert.Equal(4L, Escalar("SELECT Codigo FROM LogError WHERE IdFamilia = @p0", rechazado[0]));
@@ -100,6 +110,10 @@ namespace F3101Seti.Tests
                 p.Llamar("timerSendNop_Tick");
                 Assert.False(p.Activo("timerUploadF3101"));
                 Assert.False(p.Activo("timerSendNop"));
+
+                p.Login(PortalTests.Cuit, PortalTests.Clave);
+                p.Llamar("mnuAdminLogin_Click");
+                Assert.True(p.Activo("timerUploadF3101") && p.Activo("timerSendNop"));
             }
         }
 

@@ -6,7 +6,7 @@ using AfipDummy;
 namespace F3101Seti.Tests
 {
     /// <summary>
-    /// What the tests share: a free loopback port, the portal stand-in on it, a folder and PDFs.
+    /// What the tests share: a free loopback port, the portal stand-in on it, a folder and PDFs, each with its own content.
     /// </summary>
     public static class Portal
     {
@@ -44,7 +44,7 @@ namespace F3101Seti.Tests
         public static string CrearPdf(string dir, string nombre)
         {
             string path = Path.Combine(dir, nombre);
-            File.WriteAllBytes(path, Servidor.Pdf(nombre));
+            File.WriteAllBytes(path, Servidor.Pdf(path));
             return path;
         }
     }
