@@ -260,7 +260,7 @@ namespace F3101Seti.Tests
                 t.Stop();
 
                 Assert.False(porTiempo);
-                Assert.StartsWith("Alpha Seti: Error en licencia", p.Mensajes[0]);
+                Assert.EndsWith(": Error en licencia, por favor ejecute el aplicativo de licencia.", p.Mensajes[0]);
             }
         }
     }

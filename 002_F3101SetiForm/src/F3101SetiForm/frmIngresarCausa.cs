@@ -70,7 +70,7 @@ namespace F3101SetiForm
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Alpha Seti - Causa";
+            this.Text = "Ingresar causa";
             this.ResumeLayout(false);
         }
     }

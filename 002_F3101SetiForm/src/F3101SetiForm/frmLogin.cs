@@ -82,7 +82,7 @@ namespace F3101SetiForm
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Alpha Seti - Login";
+            this.Text = "Login";
             this.ResumeLayout(false);
             this.PerformLayout();
         }
