@@ -17,7 +17,7 @@ namespace AfipDummy
 {
     public class Sesion
     {
-        public string Token, Sign, TokenSistema, SignSistema;
+        public string Token, TokenSistema, SignSistema;
         public bool Logueado, EnSistema;
         public Declaracion Ultima, YaPresentada;
     }
@@ -182,12 +182,12 @@ namespace AfipDummy
                     if (cuerpo.Length == 0 || sesion == null)
                     {
                         string id = Nuevo();
-                        sesion = new Sesion { Token = Nuevo(), Sign = sign };
+                        sesion = new Sesion { Token = Nuevo() };
                         sesiones[id] = sesion;
                         resp.Cookie = "ASPSESSIONID=" + id + "; path=/";
                     }
                     if (cuerpo.Length == 0)
-                        Html(resp, Formulario("F1", "login.asp", "_self", sesion.Token, sesion.Sign, "AUTH"));
+                        Html(resp, Formulario("F1", "login.asp", "_self", sesion.Token, sign, "AUTH"));
                     else if (string.IsNullOrEmpty(user) || string.IsNullOrEmpty(form["password"]))
                         Html(resp, "<table><tr><td class=\"contenidoBlanco\">Debe ingresar su Clave Fiscal y confirmarla.</td></tr></table>");
                     else if (user != cuit || form["password"] != clave)
@@ -196,12 +196,12 @@ namespace AfipDummy
                     {
                         sesion.Token = Nuevo();
                         sesion.Logueado = true;
-                        Html(resp, Formulario("F1", "contribuyente.asp", "_self", sesion.Token, sesion.Sign, ""));
+                        Html(resp, Formulario("F1", "contribuyente.asp", "_self", sesion.Token, sign, ""));
                     }
                     break;
 
                 case "/afip/contribuyente.asp":
-                    if (sesion != null && sesion.Logueado && form["token"] == sesion.Token && form["sign"] == sesion.Sign)
+                    if (sesion != null && sesion.Logueado && form["token"] == sesion.Token && form["sign"] == sign)
                     {
                         sesion.TokenSistema = Nuevo();
                         sesion.SignSistema = Nuevo();
