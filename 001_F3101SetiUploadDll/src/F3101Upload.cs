@@ -143,10 +143,9 @@ namespace F3101SetiUploadDll
             if (nIntento == 3)
 
             {
-                // The code comes from huf's last failure. The message keeps this object's previous
-                // text after the prefix.
+                // The code and the message come from huf's last failure.
                 fResponse.Code = huf.fResponse.Code;
-                fResponse.Message = "El Sitio www.afip.gov.ar no responde al obtener el ticket(3),  " + fResponse.Message;
+                fResponse.Message = "El Sitio www.afip.gov.ar no responde al obtener el ticket(3),  " + huf.fResponse.Message;
                 MyLog.getLog().Error("F3101Upload->getTicket->GetTicket3() " + fResponse.Code + " - " + huf.fResponse.Message);
                 return fResponse.Code;
             }
@@ -203,7 +202,7 @@ namespace F3101SetiUploadDll
                 if (huf.GetTicket2() != 7)
                 {
                     MyLog.getLog().Error("F3101Upload->getTicket->GetTicket2() Error Intento: " + nIntento);
-                    MyLog.getLog().Error("F3101Upload->getTicket->GetTicket2(), " + fResponse.Code + " - " + huf.fResponse.Message);
+                    MyLog.getLog().Error("F3101Upload->getTicket->GetTicket2(), " + huf.fResponse.Code + " - " + huf.fResponse.Message);
                     nIntento++;
                 }
                 else
@@ -239,7 +238,7 @@ namespace F3101SetiUploadDll
             if (nIntento == 3)
             {
                 fResponse.Code = huf.fResponse.Code;
-                fResponse.Message = "El Sitio www.afip.gov.ar no responde al obtener el ticket(3),  " + fResponse.Message;
+                fResponse.Message = "El Sitio www.afip.gov.ar no responde al obtener el ticket(3),  " + huf.fResponse.Message;
                 MyLog.getLog().Error("F3101Upload->getTicket->GetTicket3() " + fResponse.Code + " - " + huf.fResponse.Message);
                 return fResponse.Code;
             }

@@ -42,7 +42,7 @@ namespace F3101SetiUploadDll
                 string strLinea = null;
 
                 strLinea = miStreamInfo.ReadLine();
-                if (InStr(1, strLinea.ToUpper(), "PDF", false) > 0) { return true; }
+                if (strLinea != null && InStr(1, strLinea.ToUpper(), "PDF", false) > 0) { return true; }
                 return false;
             }
         }

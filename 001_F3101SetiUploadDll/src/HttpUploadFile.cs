@@ -98,11 +98,11 @@ namespace F3101SetiUploadDll
 
             if (afip)
             {
-                _urlGetTicket2 = "https://seti.afip.gob.ar/setiweb/DisplayTicket.do?dispatch=displayTicketFromSession&maxresultsuserselect=1framedCollectionName=framedCollectionDjFromSession&pager=paginadorDjFromSession&framedCollection=PresentacionPago";
+                _urlGetTicket2 = "https://seti.afip.gob.ar/setiweb/DisplayTicket.do?dispatch=displayTicketFromSession&maxresultsuserselect=1&framedCollectionName=framedCollectionDjFromSession&pager=paginadorDjFromSession&framedCollection=PresentacionPago";
             }
             else
             {
-                _urlGetTicket2 = HostTest + Configuracion.getHostDummy() + "/afip/DisplayTicket.asp?dispatch=displayTicketFromSession&maxresultsuserselect=1framedCollectionName=framedCollectionDjFromSession&pager=paginadorDjFromSession&framedCollection=PresentacionPago";
+                _urlGetTicket2 = HostTest + Configuracion.getHostDummy() + "/afip/DisplayTicket.asp?dispatch=displayTicketFromSession&maxresultsuserselect=1&framedCollectionName=framedCollectionDjFromSession&pager=paginadorDjFromSession&framedCollection=PresentacionPago";
             }
 
             if (afip)
@@ -689,6 +689,7 @@ namespace F3101SetiUploadDll
                     System.Windows.Forms.Application.DoEvents();
                     httpStream.Write(buffer, 0, bytesRead);
                 }
+                fs.Close();
 
                 string FileName = Path.GetFileName(FullPath);
                 WebResponse webResponse = Upload.PostFile(new Uri(_urlToUpload), httpStream, FileName, _cookie);
@@ -741,8 +742,9 @@ namespace F3101SetiUploadDll
         /// <returns></returns>
         public string UploadFileF3101RespuestaConArchivo(string FullPath, string LocalPathFile)
         {
-            // This method has no try, so file and network exceptions reach the caller. It always
-            // returns an empty string and writes the raw response into LocalPathFile.
+            // This method has no try, so file and disk exceptions reach the caller. It returns an
+            // empty string and writes the raw response into LocalPathFile, or returns the message
+            // of a failed post.
             MemoryStream httpStream = new MemoryStream();
             FileStream fs = new FileStream(FullPath, FileMode.Open, FileAccess.Read);
             byte[] buffer = new byte[1024];
@@ -752,27 +754,26 @@ namespace F3101SetiUploadDll
             {
                 httpStream.Write(buffer, 0, bytesRead);
             }
+            fs.Close();
 
             string FileName = Path.GetFileName(FullPath);
             WebResponse webResponse = Upload.PostFile(new Uri(_urlToUpload), httpStream, FileName, _cookie);
+            if (webResponse == null) return Upload.fResponse.Message;
 
-            Stream responseStream = null;
-            responseStream = webResponse.GetResponseStream();
-            Stream fileStream = null;
-            fileStream = File.Create(LocalPathFile);
-
-            // Extraigo el archivo que me retorna la respuesta
-            byte[] buf = new byte[1024];
-            int bytes;
-
-            do
+            using (Stream responseStream = webResponse.GetResponseStream())
+            using (Stream fileStream = File.Create(LocalPathFile))
             {
-                bytes = responseStream.Read(buffer, 0, buf.Length);
-                fileStream.Write(buffer, 0, bytes);
-            }
-            while (bytes > 0);
+                // Extraigo el archivo que me retorna la respuesta
+                byte[] buf = new byte[1024];
+                int bytes;
 
-            fileStream.Close();
+                do
+                {
+                    bytes = responseStream.Read(buffer, 0, buf.Length);
+                    fileStream.Write(buffer, 0, bytes);
+                }
+                while (bytes > 0);
+            }
 
             return "";
         }
@@ -917,23 +918,22 @@ namespace F3101SetiUploadDll
 
                 httpResponse = (HttpWebResponse)httpRequest.GetResponse();
 
-                Stream responseStream = httpResponse.GetResponseStream();
-                byte[] buf = new byte[1024];
-                Stream fileStream = null;
-                fileStream = File.Create(PathTicketPdf);
+                using (Stream responseStream = httpResponse.GetResponseStream())
+                using (Stream fileStream = File.Create(PathTicketPdf))
+                {
+                    byte[] buf = new byte[1024];
 
-                // Extraigo el archivo que me retorna la respuesta
-                byte[] buffer = new byte[1024];
-                int bytes;
+                    // Extraigo el archivo que me retorna la respuesta
+                    byte[] buffer = new byte[1024];
+                    int bytes;
 
-                do 
-                { 
-                    bytes = responseStream.Read(buffer, 0, buf.Length);
-                    fileStream.Write(buffer, 0, bytes);
+                    do 
+                    { 
+                        bytes = responseStream.Read(buffer, 0, buf.Length);
+                        fileStream.Write(buffer, 0, bytes);
+                    }
+                    while (bytes > 0);
                 }
-                while (bytes > 0);
-                fileStream.Close();
-                responseStream.Close();
 
                 // Success is decided by the downloaded file's content, not by the HTTP status.
                 if (HelperString.isFilePdf(PathTicketPdf))

@@ -97,11 +97,12 @@ namespace F3101Seti.Tests
             Assert.Equal(0, HelperString.InStr(4, "ABPDF", "AB", false));
             Assert.Equal(0, HelperString.InStr(9, "ABPDF", "AB", false));
 
-            string pdf = System.IO.Path.GetTempFileName(), html = System.IO.Path.GetTempFileName();
+            string pdf = System.IO.Path.GetTempFileName(), html = System.IO.Path.GetTempFileName(), vacio = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(pdf, "%PDF-1.4\nresto");
             System.IO.File.WriteAllText(html, "<html>\n%PDF");
             Assert.True(HelperString.isFilePdf(pdf));
             Assert.False(HelperString.isFilePdf(html));
+            Assert.False(HelperString.isFilePdf(vacio));
         }
 
         [Fact]

@@ -61,6 +61,7 @@ namespace F3101Seti.Tests
             string pdf = Portal.CrearPdf(dir, "OFICIALIZACION.pdf");
 
             Assert.Equal(0, f.upload(pdf));
+            File.Open(pdf, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             string ticket = Path.Combine(dir, "t1.pdf");
             Assert.Equal(0, f.getTicket(ticket));
             Assert.True(HelperString.isFilePdf(ticket));
@@ -90,7 +91,9 @@ namespace F3101Seti.Tests
         {
             HttpUploadFile huf = new HttpUploadFile();
             string respuesta = Path.Combine(dir, "respuesta.html");
-            huf.UploadFileF3101RespuestaConArchivo(Portal.CrearPdf(dir, "APL1.pdf"), respuesta);
+            string pdf = Portal.CrearPdf(dir, "APL1.pdf");
+            huf.UploadFileF3101RespuestaConArchivo(pdf, respuesta);
+            File.Open(pdf, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             Assert.Contains("Acceso denegado por no tener sesion activa", File.ReadAllText(respuesta));
 
             string bajado = Path.Combine(dir, "bajado.html");
