@@ -94,6 +94,12 @@ namespace F3101Seti.Tests
                 Assert.Equal(7, Db.EstadoFamilia(rechazado[0]));
                 Assert.Equal(7, Db.EstadoOperacion(rechazado[0]));
                 Assert.Equal(4L, Escalar("SELECT Codigo FROM LogError WHERE IdFamilia = @p0", rechazado[0]));
+
+                Escalar("DROP TABLE FamiliasXF3101");
+                p.Llamar("timerUploadF3101_Tick");
+                Assert.True(p.Activo("timerUploadF3101") && p.Activo("timerRefreshGrid"));
+                Assert.Throws<System.Reflection.TargetInvocationException>(() => p.Llamar("timerRefreshGrid_Tick"));
+                Assert.True(p.Activo("timerUploadF3101") && p.Activo("timerRefreshGrid"));
             }
         }
 
@@ -113,6 +119,15 @@ namespace F3101Seti.Tests
 
                 p.Login(PortalTests.Cuit, PortalTests.Clave);
                 p.Llamar("mnuAdminLogin_Click");
+                Assert.True(p.Activo("timerUploadF3101") && p.Activo("timerSendNop"));
+
+                p.portal.Stop();
+                p.Llamar("timerSendNop_Tick");
+                Assert.False(p.Activo("timerUploadF3101"));
+                p.portal = Portal.Iniciar(18099);
+                p.Login(PortalTests.Cuit, PortalTests.Clave);
+                p.Llamar("mnuAdminLogin_Click");
+                p.Llamar("timerSendNop_Tick");
                 Assert.True(p.Activo("timerUploadF3101") && p.Activo("timerSendNop"));
             }
         }

@@ -138,7 +138,7 @@ namespace F3101SetiForm
                 "    FROM F3101 F " +
                 "    WHERE ((F.Estado IN (8, 5, 0)) OR " +
                     "    ((F.Estado = 2 ) AND (F.NameComputer = @nameComputer))) AND " +
-                "    (F.Id > " + DA.LastId + ") ";
+                "    (F.Id > " + DA.LastId + ") ORDER BY F.Id ";
             command.Parameters.Add(Base.getParameter("@nameComputer", nameComputer));
             MyLog.getLog().Info("DA.getNewListado() : " + command.CommandText);
             try
@@ -158,7 +158,10 @@ namespace F3101SetiForm
                     int rowsAffected = command.ExecuteNonQuery();
                     // Repeats until a row carrying this Listado can be read over a fresh
                     // connection. Only then is the claimed Id handed back, so callers never read
-                    // the operation before the update is visible.
+                    // the operation before the update is visible. An update that found no row
+                    // (deleted in between) claims nothing, as on SQL Server.
+                    if (rowsAffected == 0)
+                        return -1;
                     do
                     {
                         
@@ -207,7 +210,7 @@ namespace F3101SetiForm
                      "                FROM F3101 F " +
                      "                WHERE ((F.Estado IN (8, 5, 0)) OR " +
                      "             ((F.Estado = 2 ) AND (F.NameComputer = @nameComputer2))) AND " +
-                     "             (F.Id > " + DA.LastId + "))";
+                     "             (F.Id > " + DA.LastId + ") ORDER BY F.Id)";
                 // The stored NameComputer gets a trailing space, while the match in the subquery
                 // uses the bare name in @nameComputer2. Keep both parameters in step with the
                 // Access path.
@@ -414,7 +417,7 @@ namespace F3101SetiForm
                  " CAST(DATEPART(ms , getdate()) AS VARCHAR(3)) + " +
                  " + '_' + " +
                  " replace(replace(@database,':','_'),'','_') + '.bak' " +
-                 " BACKUP DATABASE [F3101_Test] TO DISK = @DBFileName "
+                 " BACKUP DATABASE @database TO DISK = @DBFileName "
                     ;
                 command.Parameters.Add(Base.getParameter("@database", connection.Database));
                 int rowsAffected = command.ExecuteNonQuery();
@@ -788,7 +791,7 @@ namespace F3101SetiForm
             DbDataReader reader = null;
             command.CommandText =
                 "SELECT SUM(FamiliasXF3101.Estado) - COUNT(FamiliasXF3101.Estado) * 15 AS IsAllProcesado FROM F3101 INNER JOIN " +
-               "       FamiliasXF3101 ON F3101.Id = FamiliasXF3101.IdF3101 WHERE (F3101.Id = @idOperacion) GROUP BY FamiliasXF3101.Estado";
+               "       FamiliasXF3101 ON F3101.Id = FamiliasXF3101.IdF3101 WHERE (F3101.Id = @idOperacion) GROUP BY F3101.Id";
             try
             {
                 connection.Open();
@@ -820,11 +823,11 @@ namespace F3101SetiForm
 
 
         /// <summary>
-        /// Marks the operation finished (Estado 15 via UpdateOperacionTo) when the families checked
-        /// are all at Estado 15. The query groups by Estado and returns SUM(Estado) - COUNT*15 for
-        /// each group. Only the first group row read is checked. Three families at 15 give 45 - 45
-        /// = 0, so the operation is closed. Two families at 10 give 20 - 30 = -10, so it is left as
-        /// is. An operation with no families returns no rows and is left unchanged.
+        /// Marks the operation finished (Estado 15 via UpdateOperacionTo) when its families are all
+        /// at Estado 15. The query returns SUM(Estado) - COUNT*15 over the operation's families.
+        /// Three families at 15 give 45 - 45 = 0, so the operation is closed. Families at 15 and
+        /// 10 give 25 - 30 = -5, so it is left as is. An operation with no families returns no
+        /// rows and is left unchanged.
         /// </summary>
         public static void updateOperacionOk(Operacion operacion)
         {
@@ -836,7 +839,7 @@ namespace F3101SetiForm
             DbDataReader reader = null;
             command.CommandText =
                 "SELECT SUM(FamiliasXF3101.Estado) - COUNT(FamiliasXF3101.Estado) * 15 AS IsAllProcesado FROM F3101 INNER JOIN " +
-               "       FamiliasXF3101 ON F3101.Id = FamiliasXF3101.IdF3101 WHERE (F3101.Id = " + operacion.IdOperacion + ") GROUP BY FamiliasXF3101.Estado";
+               "       FamiliasXF3101 ON F3101.Id = FamiliasXF3101.IdF3101 WHERE (F3101.Id = " + operacion.IdOperacion + ") GROUP BY F3101.Id";
             try
             {
                 connection.Open();

@@ -31,12 +31,12 @@ namespace F3101SetiForm
             m_DescError = descErr;
             m_CodError = Convert.ToInt32(codErr);
             m_NroTicketAdicional = nroTicketAdicional;
-            // The nroDocumentacio argument fills both NroDocumentacioPresentado and
-            // NroDocumentacion.
+            // The nroDocumentacio argument fills NroDocumentacioPresentado, and nroDocumentacion
+            // fills NroDocumentacion.
             m_NroDocumentacioPresentado = nroDocumentacio;
             m_NroTicketEntrega = nroTicketEntrega;
             m_Ticket = ticket;
-            m_NroDocumentacio = nroDocumentacio;
+            m_NroDocumentacio = nroDocumentacion;
             m_TipoDocumentacion = tipoDocumentacion;
             m_RechazadoAFIP = rechazadoAFIP;
             m_RechazadoMotivo = rechazadoMotivo;

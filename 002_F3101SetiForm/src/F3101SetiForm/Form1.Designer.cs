@@ -716,6 +716,7 @@ namespace F3101SetiForm
                 lf.setFormParent(this);
 
                 lf.ShowDialog();
+                lf.Dispose();
                 if (cancelLogin)
                 {
                     notifyIcon1.BalloonTipText = "Alpha Seti no ingreso Cuit y Token";
@@ -1102,6 +1103,7 @@ namespace F3101SetiForm
                 timerSendNop.Enabled = false;
                 timerRefreshGrid.Enabled = true;
                 m_IsLoged = false;
+                TryRefreshLogin = 0;
 
                 llenarGrillas();
 
@@ -1232,49 +1234,53 @@ namespace F3101SetiForm
             mnuContextVerDetalle.Enabled = false;
 
             btnSearch.Enabled = false;
-            
-            llenarGrillas();
-
             try
             {
-                if (Configuracion.isDebugForm || isLoged())
+                llenarGrillas();
+
+                try
                 {
-                    if (uploadF3101())
+                    if (Configuracion.isDebugForm || isLoged())
                     {
-                        notifyIcon1.Icon = global::F3101SetiForm.Properties.Resources.Login;
-                    }
-                    else
-                    {
-                        notifyIcon1.BalloonTipText = "Alpha Seti se produjo un error al subir un archivo";
-                        notifyIcon1.BalloonTipTitle = "Alpha Seti";
-                        notifyIcon1.Text = "Alpha Seti - Error en upload ";
-                        notifyIcon1.Icon = global::F3101SetiForm.Properties.Resources.error;
-                        notifyIcon1.ShowBalloonTip(100);
+                        if (uploadF3101())
+                        {
+                            notifyIcon1.Icon = global::F3101SetiForm.Properties.Resources.Login;
+                        }
+                        else
+                        {
+                            notifyIcon1.BalloonTipText = "Alpha Seti se produjo un error al subir un archivo";
+                            notifyIcon1.BalloonTipTitle = "Alpha Seti";
+                            notifyIcon1.Text = "Alpha Seti - Error en upload ";
+                            notifyIcon1.Icon = global::F3101SetiForm.Properties.Resources.error;
+                            notifyIcon1.ShowBalloonTip(100);
+                        }
                     }
                 }
-            }
-            catch (Exception ex1)
-            {
+                catch (Exception ex1)
+                {
                 
-                MessageBox.Show(ex1.ToString());
+                    MessageBox.Show(ex1.ToString());
+                }
+
+                llenarGrillas();
             }
+            finally
+            {
+                mnuAdminUpload.Enabled = true;
+                mnuAdminSalir.Enabled = true;
+                mnuAdminRecargarGrilla.Enabled = true;
+                mnuAdminStop.Enabled = true;
+                timerSendNop.Enabled = true;
+                timerUploadF3101.Enabled = true;
+                timerRefreshGrid.Enabled = true;
+                mnuContexItemCerrar.Enabled = true;
+                mnuContexItemReprocesar.Enabled = true;
+                mnuContextItemBorrar.Enabled = true;
+                mnuContextSetTicket.Enabled = true;
+                mnuContextVerDetalle.Enabled = true;
 
-            llenarGrillas();
-
-            mnuAdminUpload.Enabled = true;
-            mnuAdminSalir.Enabled = true;
-            mnuAdminRecargarGrilla.Enabled = true;
-            mnuAdminStop.Enabled = true;
-            timerSendNop.Enabled = true;
-            timerUploadF3101.Enabled = true;
-            timerRefreshGrid.Enabled = true;
-            mnuContexItemCerrar.Enabled = true;
-            mnuContexItemReprocesar.Enabled = true;
-            mnuContextItemBorrar.Enabled = true;
-            mnuContextSetTicket.Enabled = true;
-            mnuContextVerDetalle.Enabled = true;
-
-            btnSearch.Enabled = true;
+                btnSearch.Enabled = true;
+            }
         }
 
         private void button2_Click_1(object sender, EventArgs e)
@@ -1377,10 +1383,16 @@ namespace F3101SetiForm
             timerRefreshGrid.Enabled = false;
             timerUploadF3101.Enabled = false;
             timerSendNop.Enabled = false;
-            llenarGrillas();
-            timerRefreshGrid.Enabled = true;
-            timerUploadF3101.Enabled = true;
-            timerSendNop.Enabled = true;
+            try
+            {
+                llenarGrillas();
+            }
+            finally
+            {
+                timerRefreshGrid.Enabled = true;
+                timerUploadF3101.Enabled = m_IsLoged;
+                timerSendNop.Enabled = m_IsLoged;
+            }
         }
 
         private void mnuAdmin_Opening(object sender, System.ComponentModel.CancelEventArgs e)

@@ -56,6 +56,7 @@ namespace F3101SetiForm
                 // Modal call. Usuario, Clave and CancelLogin are read only after it returns, so
                 // frmLogin must set them before it closes.
                 f.ShowDialog();
+                f.Dispose();
 
                 if (CancelLogin)
                 {
@@ -267,7 +268,7 @@ namespace F3101SetiForm
                 {
                     MyLog.getLog().Error("Form->doRatificar() Error: " + err.Message);
                     // Rethrowing with throw err resets the stack trace. btnRatificar_Click does
-                    // not catch it, so the form stays open with Cancelar disabled.
+                    // not catch it, but still enables Cancelar and closes the form.
                     throw err;
                 }
 
@@ -300,24 +301,32 @@ namespace F3101SetiForm
 
 
         /// <summary>
-        /// Cancel is disabled during the run, and bSalir is set only afterwards, so OnClosing
-        /// blocks closing while processing. The result of doRatificar is ignored and the form
-        /// closes either way.
+        /// Cancel and Ratificar are disabled during the run, and bSalir is set only afterwards, so
+        /// OnClosing blocks closing while processing and the DoEvents calls cannot start a second
+        /// run. The result of doRatificar is ignored and the form closes either way, also after an
+        /// exception.
         /// </summary>
         private void btnRatificar_Click(object sender, EventArgs e)
         {
             btnCancelar.Enabled = false;
+            btnRatificar.Enabled = false;
 
             lblOperacion.Visible = true;
             lblFamilia.Visible = true;
 
-            doRatificar();
-             
-            lblOperacion.Visible = false;
-            lblFamilia.Visible = false;
-            btnCancelar.Enabled = true;
-            bSalir = true;
-            this.Close();
+            try
+            {
+                doRatificar();
+            }
+            finally
+            {
+                lblOperacion.Visible = false;
+                lblFamilia.Visible = false;
+                btnCancelar.Enabled = true;
+                btnRatificar.Enabled = true;
+                bSalir = true;
+                this.Close();
+            }
         }
 
         private void btnCancelar_Click(object sender, EventArgs e)
