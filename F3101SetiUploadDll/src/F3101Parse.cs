@@ -86,27 +86,27 @@ namespace F3101SetiUploadDll
                     // A result above 0 is taken as found.
                     if (HelperString.InStr(1, text, "Declaraciones Juradas Aduaneras", false) > 0)
                     {
-                        ff.Code = 0;
+                        ff.Code = (int)ErrorNop.OK;
                         ff.Message = text;
                     }
                     else
                     {
 
-                        ff.Code = 1;
+                        ff.Code = (int)ErrorNop.SesionVencida;
                         ff.Message = text;
                     }
                 }
                 else
                 {
 
-                    ff.Code = -1;
+                    ff.Code = (int)ErrorNop.ErrorParser;
                     ff.Message = "Error parseando la respuesta del login.";
                 }
 
             }
             else
             {
-                ff.Code = -1;
+                ff.Code = (int)ErrorNop.ErrorParser;
                 ff.Message = "Error parseando la respuesta del login.";
             }
             return ff;
@@ -191,11 +191,11 @@ namespace F3101SetiUploadDll
 
                     if (HelperString.InStr(1, ff.Message, "La DJ seleccionada ya ha sido", false) > 0)
                     {
-                        ff.Code = 3;
+                        ff.Code = (int)ErrorUpload.LegajoYaPresentado;
                     }
                     else
                     {
-                        ff.Code = 1;
+                        ff.Code = (int)ErrorUpload.ErrorNoControlado;
                     }
                     return ff;
 
@@ -211,7 +211,7 @@ namespace F3101SetiUploadDll
                     //Analizamos si es por "  Acceso denegado por no tener sesion activa"
                     if (HelperString.InStr(1, ff.Message, "Acceso denegado por no tener sesion activa", false) > 0)
                     {
-                        ff.Code = -1;
+                        ff.Code = (int)ErrorUpload.AccesoDenegado;
                         return ff;
                     }
 
@@ -226,7 +226,7 @@ namespace F3101SetiUploadDll
                             // SIM", "error:324" and "porque ya fue digitalizado". A 324 without
                             // that phrase goes on to the checks below, where the date message may
                             // give 8.
-                            ff.Code = 3;
+                            ff.Code = (int)ErrorUpload.LegajoYaPresentado;
                             return ff;
                         }
 
@@ -240,27 +240,27 @@ namespace F3101SetiUploadDll
                     //&quot;Error adjuntos&amp;nbsp;&amp;nbsp;con  extensi&amp;oacute;n   no permitida para el formulario.&quot;--&gt;
                     if (HelperString.InStr(1, ff.Message, "adjuntoscon extens", false) > 0 && HelperString.InStr(1, ff.Message, "no permitida para el formulario",false) > 0)
                     {
-                        ff.Code = 4;
+                        ff.Code = (int)ErrorUpload.ExtesionNoPermitida;
                         return ff;
                     }
                     
                     //&quot;No puede presentar elLegajo&amp;nbsp;FIE4681729   el mismo no se encuentra asociado&amp;nbsp;a ninguna&amp;nbsp;&amp;nbsp;base&quot;--&gt;
                     if (HelperString.InStr(1, ff.Message, "No puede presentar elLegajo", false) > 0 && HelperString.InStr(1, ff.Message, "el mismo no se encuentra",false) > 0)
                     {
-                        ff.Code = 5;
+                        ff.Code = (int)ErrorUpload.LegajoNoEntregado;
                         return ff;
                     }
                     //"No se pudo obtener la fecha de destinación F3101500091 desde el SIM/MIGALA&gt;   Error detectado por
                     //  el SIM/MIGALA&lt;    error:324;
                     if (HelperString.InStr(1, ff.Message, "No se pudo obtener la fecha de destinaci", false) > 0 && HelperString.InStr(1, ff.Message, "Error detectado por el SIM", false) > 0)
                     {
-                        ff.Code = 8; //Error sim no controlado
+                        ff.Code = (int)ErrorUpload.ErrorEnContenidoPdf; //Error sim no controlado
                         return ff;
                     }
                     
                     // Any divError text not matched above ends here as code 1 and is logged as an
                     // error.
-                    ff.Code = 1;
+                    ff.Code = (int)ErrorUpload.ErrorNoControlado;
                     //Error no controlado.
                     MyLog.getLog().Error("F3101Parse.parseUploadF3101() LLego un error no controlado analizar");
                     return ff;
@@ -272,7 +272,7 @@ namespace F3101SetiUploadDll
                 {
                     // The whole page text is searched, and this check runs before the receipt
                     // check, so a page holding both texts yields 0.
-                    ff.Code = 0;
+                    ff.Code = (int)ErrorUpload.OK;
                     ff.Message = Error.getDescripcionError(ErrorUpload.OK);
                     return ff;
 
@@ -280,14 +280,14 @@ namespace F3101SetiUploadDll
                 //Es OK_GetTicket2
                 if (HelperString.InStr(1, doc.DocumentNode.InnerText.Replace("\r\n", "").Replace("  ", ""), "Acuse de recibo de DJ",false) > 0)
                 {
-                    ff.Code = 7;
+                    ff.Code = (int)ErrorUpload.OK_GetTicket2;
                     ff.Message = Error.getDescripcionError(ErrorUpload.OK_GetTicket2);
                     return ff;
                 }
 
 
                 //Lo que falta un control de ErrorParser
-                ff.Code = -2;
+                ff.Code = (int)ErrorUpload.ErrorParser;
                 // This is the code when the page has neither a known error nor a success text.
                 ff.Message = Error.getDescripcionError(ErrorUpload.ErrorParser);
                 return ff;
@@ -296,7 +296,7 @@ namespace F3101SetiUploadDll
             }
 
             // This is reached only when DocumentNode is null.
-            ff.Code = -2;
+            ff.Code = (int)ErrorUpload.ErrorParser;
             ff.Message = Error.getDescripcionError(ErrorUpload.ErrorParser);
             return ff;
 

@@ -43,7 +43,6 @@ namespace F3101SetiUploadDll
         /// <param name="FilePathF3101">ej: "c:\temp\foo.txt" </param>
         /// <returns> 0 OK, distinto a 0 error</returns>
 
-        #region  .
         public int upload(string FilePathF3101)
         {
         
@@ -111,9 +110,7 @@ namespace F3101SetiUploadDll
             MyLog.getLog().Debug("F3101Upload->Upload() FIN");
             return fResponse.Code;
         }
-        #endregion
         /// <param name="FilePathTicket">ej: "c:\temp\foo.pdf"</param>
-        #region  .
 
         public int getReTryTicket(string FilePathTicket)
         {
@@ -164,8 +161,6 @@ namespace F3101SetiUploadDll
             // never requested.
             int nIntento = 0;
             bool ok = false;
-            nIntento = 0;
-            ok = false;
             do
             {
                 MyLog.getLog().Debug("F3101Upload->getTicket->GetTicket1() Intento: " + nIntento);
@@ -197,9 +192,9 @@ namespace F3101SetiUploadDll
             {
                 MyLog.getLog().Debug("F3101Upload->getTicket->GetTicket2() Intento: " + nIntento);
 
-                // GetTicket2 signals success with 7 (ErrorUpload.OK_GetTicket2), not 0. Any other
+                // GetTicket2 signals success with ErrorUpload.OK_GetTicket2, not 0. Any other
                 // value, 0 included, counts as a failed attempt.
-                if (huf.GetTicket2() != 7)
+                if (huf.GetTicket2() != (int)ErrorUpload.OK_GetTicket2)
                 {
                     MyLog.getLog().Error("F3101Upload->getTicket->GetTicket2() Error Intento: " + nIntento);
                     MyLog.getLog().Error("F3101Upload->getTicket->GetTicket2(), " + huf.fResponse.Code + " - " + huf.fResponse.Message);
@@ -247,9 +242,7 @@ namespace F3101SetiUploadDll
             fResponse.Message = "Se ha bajado correctamente el ticket";
             return fResponse.Code;
         }
-        #endregion
 
-        #region  .
         /// <summary>
         /// Maps huf.nopUpload results to this class's codes. ErrorParser and SesionVencida both
         /// give 1, ErrorHttp gives 2, an exception gives -1, and any other value, OK included,
@@ -297,11 +290,9 @@ namespace F3101SetiUploadDll
             }
         }
 
-        #endregion
         /// <summary>
         /// VER SI ESTA LOGUEADO
         /// </summary>
-        #region  .
 
 
         public bool isLoged()
@@ -330,11 +321,9 @@ namespace F3101SetiUploadDll
             }
         }
 
-        #endregion
         /// <summary>
         /// HACEMOS LOGIN 
         /// </summary>
-        #region  .
 
 
         public int login(string user, string password)
@@ -398,9 +387,7 @@ namespace F3101SetiUploadDll
         }
 
 
-        #endregion
 
-        #region  .
         public int setSeti()
         {
             // Repeats the last three login steps without loading the site or sending credentials.
@@ -440,6 +427,5 @@ namespace F3101SetiUploadDll
             }
 
         }
-        #endregion
     }
 }

@@ -661,7 +661,7 @@ namespace F3101SetiUploadDll
             catch (Exception ex)
             {
                 fResponse.Message = "Salto una Excepcion: " + ex.Message;
-                fResponse.Code = 6;
+                fResponse.Code = (int)ErrorUpload.Exception;
                 MyLog.getLog().Error("HttpUploadFile->UploadFileF3101  - " + ex.Message, ex);
                 return fResponse.Code;
             }
@@ -727,8 +727,7 @@ namespace F3101SetiUploadDll
             catch (Exception ex)
             {
                 fResponse.Message = "Salto una Excepcion: " + ex.Message;
-                // 6 is the code for an exception during the upload.
-                fResponse.Code = 6;                
+                fResponse.Code = (int)ErrorUpload.Exception;
                 MyLog.getLog().Error("HttpUploadFile->UploadFileF3101  - " + ex.Message, ex);
                 return fResponse.Code;
             }
@@ -862,7 +861,7 @@ namespace F3101SetiUploadDll
 
                 // Aca salen todo los demas mensajes de responses menos el 7 
                 // que es el OK 100%
-                if (fResponse.Code != 7)
+                if (fResponse.Code != (int)ErrorUpload.OK_GetTicket2)
                 {
                     // Muestra el error que canta Afip
                     MyLog.getLog().Error(fResponse.Message);
@@ -939,16 +938,15 @@ namespace F3101SetiUploadDll
                 if (HelperString.isFilePdf(PathTicketPdf))
                 {
                     MyLog.getLog().Info("Get Ticket 3 OK");
-                    // 12 marks a saved PDF ticket.
-                    this.fResponse.Code = 12;
+                    this.fResponse.Code = (int)ErrorUpload.OK_GetTicket3;
                     return true;
                 }
                 else
                 {
-                    // The 13 lasts only until the next line. The file is reread as HTML and
-                    // fResponse is replaced by the parse result, so the caller sees the portal's
-                    // code rather than 13.
-                    this.fResponse.Code = 13;
+                    // Error_GetTicket3 lasts only until the next line. The file is reread as HTML
+                    // and fResponse is replaced by the parse result, so the caller sees the
+                    // portal's code rather than this one.
+                    this.fResponse.Code = (int)ErrorUpload.Error_GetTicket3;
                     StreamReader reader = new StreamReader(PathTicketPdf);
                     string respuestaHtml = reader.ReadToEnd();
                     reader.Close();
@@ -1062,9 +1060,8 @@ namespace F3101SetiUploadDll
                 httpRequest.CookieContainer = this._cookie;
                 httpRequest.KeepAlive = Configuracion.getKeepAlive();
 
-                // -1 is Timeout.Infinite, so this request waits for the portal without a time
-                // limit.
-                httpRequest.Timeout = -1;
+                // This request waits for the portal without a time limit.
+                httpRequest.Timeout = System.Threading.Timeout.Infinite;
 
                 httpResponse = (HttpWebResponse)httpRequest.GetResponse();
 
@@ -1096,9 +1093,9 @@ namespace F3101SetiUploadDll
             {
                 MyLog.getLog().Error(e.Message);
                 MyLog.getLog().Debug("HttpUploadFile->nopUpload() FIN");
-                // An exception returns 2 without updating fResponse, so fResponse still holds the
-                // previous step's result.
-                return 2;
+                // An exception returns ErrorHttp without updating fResponse, so fResponse still
+                // holds the previous step's result.
+                return (int)ErrorNop.ErrorHttp;
             }
         }
 

@@ -66,7 +66,7 @@ namespace F3101SetiUploadDll
             }
             catch (Exception ex)
             {
-                fResponse.Code = 6;
+                fResponse.Code = (int)ErrorUpload.Exception;
                 fResponse.Message = ex.Message;
                 MyLog.getLog().Error("Upload.PostFile() Error: " + ex.Message);
                 return null;
