@@ -600,7 +600,7 @@ namespace F3101SetiForm
 
         private bool m_IsLoged = false;
         private int TryRefreshLogin = 0;
-        private int _rowindex = -1;
+        private int _idFamilia = -1;
         private bool bSalir = false;
 
 
@@ -681,25 +681,25 @@ namespace F3101SetiForm
             tabControl.Width = this.Width - 10;
             tabControl.Height = this.Height - 65;
 
-            gvF3101.Top = tabControl.TabPages[tabControl.SelectedIndex].Top + (+50);
+            gvF3101.Top = tabControl.TabPages[tabControl.SelectedIndex].Top + 50;
             gvF3101.Left = tabControl.TabPages[tabControl.SelectedIndex].Left - 10;
             gvF3101.Width = tabControl.TabPages[tabControl.SelectedIndex].Width - 10;
             gvF3101.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - 70;
 
-            gvF3101Pendientes.Top = tabControl.TabPages[tabControl.SelectedIndex].Top - (+10);
+            gvF3101Pendientes.Top = tabControl.TabPages[tabControl.SelectedIndex].Top - 10;
             gvF3101Pendientes.Left = tabControl.TabPages[tabControl.SelectedIndex].Left - 10;
             gvF3101Pendientes.Width = tabControl.TabPages[tabControl.SelectedIndex].Width - 10;
-            gvF3101Pendientes.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - +10;
+            gvF3101Pendientes.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - 10;
 
-            gvF3101Error.Top = tabControl.TabPages[tabControl.SelectedIndex].Top - (+10);
+            gvF3101Error.Top = tabControl.TabPages[tabControl.SelectedIndex].Top - 10;
             gvF3101Error.Left = tabControl.TabPages[tabControl.SelectedIndex].Left - 10;
             gvF3101Error.Width = tabControl.TabPages[tabControl.SelectedIndex].Width - 10;
-            gvF3101Error.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - +10;
+            gvF3101Error.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - 10;
 
-            gvF3101Inconsistencias.Top = tabControl.TabPages[tabControl.SelectedIndex].Top - (+10);
+            gvF3101Inconsistencias.Top = tabControl.TabPages[tabControl.SelectedIndex].Top - 10;
             gvF3101Inconsistencias.Left = tabControl.TabPages[tabControl.SelectedIndex].Left - 10;
             gvF3101Inconsistencias.Width = tabControl.TabPages[tabControl.SelectedIndex].Width - 10;
-            gvF3101Inconsistencias.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - +10;
+            gvF3101Inconsistencias.Height = tabControl.TabPages[tabControl.SelectedIndex].Height - 10;
         }
 
         private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -826,7 +826,7 @@ namespace F3101SetiForm
                             MyLog.getLog().Info("UploadF3101 Archivo no existe - Familia: " + item.Familia + " - Archivo:" + item.FullPath);
                             DA.updateProcesadoError(item);
                             DA.updateOperacionError(currentF3101);
-                            DA.InsertError(11, "El archivo No existe. Path: " + item.FullPath, item.Id);
+                            DA.InsertError((int)F3101SetiUploadDll.ErrorUpload.File_Not_Exist, "El archivo No existe. Path: " + item.FullPath, item.Id);
                             MyLog.getLog().Error(fUpload.fResponse.Message);
                             break;
                         }
@@ -862,7 +862,7 @@ namespace F3101SetiForm
                                     break;
                                 }
                             }
-                            else if (resultado == 3)
+                            else if (resultado == (int)F3101SetiUploadDll.ErrorUpload.LegajoYaPresentado)
                             {
                                 string nombre = System.IO.Path.GetFileNameWithoutExtension(item.FullPath);
                                 string pathTicket = System.IO.Path.GetDirectoryName(item.FullPath) + "\\" + nombre + ".ticket.pdf";
@@ -888,7 +888,7 @@ namespace F3101SetiForm
                             {
                                 MyLog.getLog().Info("Upload ERROR " + fUpload.fResponse.Message + " - Familia: " + item.Familia + " - Archivo:" + item.FullPath);
 
-                                if (fUpload.fResponse.Code == -1 || fUpload.fResponse.Code == 6)
+                                if (fUpload.fResponse.Code == (int)F3101SetiUploadDll.ErrorUpload.AccesoDenegado || fUpload.fResponse.Code == (int)F3101SetiUploadDll.ErrorUpload.Exception)
                                 {
                                     DA.updateProcesadoError(item);
                                     DA.updateOperacionError(currentF3101);
@@ -1325,13 +1325,13 @@ namespace F3101SetiForm
 
         private void showMsgEstado(int id)
         {
-            F3101 fff = DA.getF3101ById(id);
+            F3101 f3101 = DA.getF3101ById(id);
 
-            switch (fff.Estado)
+            switch (f3101.Estado)
             {
                 case 0:
                     {
-                        MessageBox.Show("Pendiente en subir.", fff.NroOperacion+ " - " + fff.Familia, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show("Pendiente en subir.", f3101.NroOperacion+ " - " + f3101.Familia, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
                     }
                 case 5:
@@ -1339,28 +1339,28 @@ namespace F3101SetiForm
                 case 8:
                 case 10:
                     {
-                        MessageBox.Show(fff.NroOperacion + " - " + fff.Familia + "\n" + fff.DescError, "Codigo de error: " + fff.CodError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(f3101.NroOperacion + " - " + f3101.Familia + "\n" + f3101.DescError, "Codigo de error: " + f3101.CodError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;
                     }
                 case 15:
                     {
-                        if (System.IO.File.Exists(fff.Ticket))
+                        if (System.IO.File.Exists(f3101.Ticket))
                         {
                             System.Diagnostics.Process p = new System.Diagnostics.Process();
                             p.StartInfo.UseShellExecute = true;
-                            p.StartInfo.FileName = fff.Ticket;
+                            p.StartInfo.FileName = f3101.Ticket;
                             p.Start();
                         }
                         else
                         {
-                            MessageBox.Show("No se encuentra el archivo: " + fff.Ticket, "Alpha Seti", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show("No se encuentra el archivo: " + f3101.Ticket, "Alpha Seti", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         break;
                     }
                 default:
                     {
 
-                        MessageBox.Show(fff.NroOperacion + " - " + fff.Familia + "\n" + fff.DescError, "Codigo de error: " + fff.CodError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(f3101.NroOperacion + " - " + f3101.Familia + "\n" + f3101.DescError, "Codigo de error: " + f3101.CodError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;
                     }
             }
@@ -1494,7 +1494,7 @@ namespace F3101SetiForm
                     if (dgv.Rows[i].Displayed) MenuPosY += dgv.Rows[i].Height;
                 }
 
-                _rowindex = Convert.ToInt32(dgv.Rows[e.RowIndex].Tag);
+                _idFamilia = Convert.ToInt32(dgv.Rows[e.RowIndex].Tag);
                 // show it
                 mnuContext.Show(this.Left + dgv.Left + MenuPosX + e.X, this.Top + dgv.Top + MenuPosY + e.Y);
             }
@@ -1591,18 +1591,18 @@ namespace F3101SetiForm
         {
             string nroOperacion;
 
-            if (OperacionDA.esBorrableOperacion(_rowindex))
+            if (OperacionDA.esBorrableOperacion(_idFamilia))
             {
-                nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_rowindex);
+                nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_idFamilia);
 
                 frmIngresarCausa frm = new frmIngresarCausa();
                 frm.setFormParent(this, "Ingrese la causa por la cual eliminará la operacion: " + nroOperacion);
                 frm.ShowDialog();
                 if (!cancelIngresarCausa)
                 {
-                    OperacionDA.updateLogError(_rowindex, 20, Causa);
-                    OperacionDA.borrarFamilias(_rowindex);
-                    OperacionDA.borrarOperacion(_rowindex);
+                    OperacionDA.updateLogError(_idFamilia, 20, Causa);
+                    OperacionDA.borrarFamilias(_idFamilia);
+                    OperacionDA.borrarOperacion(_idFamilia);
                 }
                 llenarGrillas();
             }
@@ -1618,15 +1618,15 @@ namespace F3101SetiForm
 
         private void mnuContexItemReprocesar_Click(object sender, EventArgs e)
         {
-            string nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_rowindex);
+            string nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_idFamilia);
 
 
-            if (OperacionDA.esReProcesableOperacion(_rowindex))
+            if (OperacionDA.esReProcesableOperacion(_idFamilia))
             {
-                if (OperacionDA.hasFamiliaEn7(_rowindex))
+                if (OperacionDA.hasFamiliaEn7(_idFamilia))
                 {
-                    OperacionDA.reprocesarFamilias(_rowindex);
-                    OperacionDA.resetListado(_rowindex);
+                    OperacionDA.reprocesarFamilias(_idFamilia);
+                    OperacionDA.resetListado(_idFamilia);
                 }
                 else
                 {
@@ -1674,15 +1674,12 @@ namespace F3101SetiForm
         {
             try
             {
-                string _arguments = arguments;
-                string _executable = executable;
-
                 System.Diagnostics.ProcessStartInfo _procStartInfo =
                     new System.Diagnostics.ProcessStartInfo();
                 _procStartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                 _procStartInfo.UseShellExecute = true;
-                _procStartInfo.FileName = _executable;
-                _procStartInfo.Arguments = _arguments;
+                _procStartInfo.FileName = executable;
+                _procStartInfo.Arguments = arguments;
 
                 System.Diagnostics.Process _process =
                     System.Diagnostics.Process.Start(_procStartInfo);
@@ -1714,7 +1711,7 @@ namespace F3101SetiForm
 
         private void mnuContexItemInconsitenteRepro_Click(object sender, EventArgs e)
         {
-            string nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_rowindex);
+            string nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_idFamilia);
 
             frmIngresarCausa frm = new frmIngresarCausa();
             frm.setFormParent(this, "Ingrese la causa por la cual eliminará la operacion: " + nroOperacion);
@@ -1722,13 +1719,13 @@ namespace F3101SetiForm
             if (!cancelIngresarCausa)
             {
 
-                if (OperacionDA.esReProcesableInconsistente(_rowindex))
+                if (OperacionDA.esReProcesableInconsistente(_idFamilia))
                 {
-                    if (OperacionDA.hasFamiliaEn2(_rowindex))
+                    if (OperacionDA.hasFamiliaEn2(_idFamilia))
                     {
-                        OperacionDA.updateLogError(_rowindex, 30, Causa);
-                        OperacionDA.reprocesarFamiliasEn2(_rowindex);
-                        OperacionDA.resetListado(_rowindex);
+                        OperacionDA.updateLogError(_idFamilia, 30, Causa);
+                        OperacionDA.reprocesarFamiliasEn2(_idFamilia);
+                        OperacionDA.resetListado(_idFamilia);
                     }
                     else
                     {
@@ -1757,10 +1754,10 @@ namespace F3101SetiForm
 
         private void mnuContextSetTicket_Click(object sender, EventArgs e)
         {
-            string nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_rowindex);
-            string familia = OperacionDA.getFamiliaDescById(_rowindex);
+            string nroOperacion = OperacionDA.getNroOperacionByIdFamilia(_idFamilia);
+            string familia = OperacionDA.getFamiliaDescById(_idFamilia);
 
-            if (OperacionDA.esCerrableFamilia(_rowindex))
+            if (OperacionDA.esCerrableFamilia(_idFamilia))
             {
                 switch ( MessageBox.Show("Verifique que la familia [" + familia + "] \n de la operacion: " + nroOperacion + " Se encuentra en el sitio del Afip." +
                  "\nEn caso afirmativo presione Aceptar.", Application.ProductName ,
@@ -1768,9 +1765,9 @@ namespace F3101SetiForm
                 {
                     case DialogResult.OK:
                         {
-                            OperacionDA.Set15CuandoEstaEn8(_rowindex);
-                            OperacionDA.resetListado(_rowindex);
-                            DA.updateOperacionOkById(OperacionDA.getIdOperacionByIdFamilia(_rowindex));
+                            OperacionDA.Set15CuandoEstaEn8(_idFamilia);
+                            OperacionDA.resetListado(_idFamilia);
+                            DA.updateOperacionOkById(OperacionDA.getIdOperacionByIdFamilia(_idFamilia));
                             break; 
                         } 
                    case DialogResult.Cancel:
@@ -1796,8 +1793,8 @@ namespace F3101SetiForm
         private void mnuContextVerDetalle_Click(object sender, EventArgs e)
         {
 
-            if (_rowindex < 0) return;
-            showMsgEstado(_rowindex);
+            if (_idFamilia < 0) return;
+            showMsgEstado(_idFamilia);
         
         }
 
