@@ -138,7 +138,7 @@ namespace F3101SetiForm
                 int contCol = 0;
 
                 //Estado
-                gv[contCol++, cont].Value = (Image)Helper.getImageFromEstado(f.Estado);
+                gv[contCol++, cont].Value = Helper.getImageFromEstado(f.Estado);
                 //Operacion
                 gv[contCol++, cont].Value = f.NroOperacion;
                 //Familia
